@@ -543,13 +543,13 @@ namespace altaTec.Graph
             return sb.ToString();
         }
 
-        private string DrawSVGLabel()
+        internal static string DrawSVGLabel(List<Label> labels)
         {
             StringBuilder sb = new StringBuilder();
             string svglable = "<text x='{0}' y='{1}' style='font-size:{2}pt;font-family:{3};text-anchor:{6};' stroke='{4}'>{5}</text>";
          
             Font xfont;
-            foreach (Label lbl in _labels)
+            foreach (Label lbl in labels)
             {               
                 xfont = new Font("宋体", 9f);                
                 if (lbl.HasSetFont)
@@ -605,20 +605,20 @@ namespace altaTec.Graph
 
         }
 
-        private string DrawSVGCurves()
+        internal static string DrawSVGCurves(List<Curve> curves)
         {
             StringBuilder sb = new StringBuilder();
-            for (int i = 0; i < _curves.Count; i++)
+            for (int i = 0; i < curves.Count; i++)
             {
-                Point[] points = _curves[i].GetPoints();
+                Point[] points = curves[i].GetPoints();
                 // A single-point curve is skipped entirely, markers included.
                 if (points.Length > 1)
                 {
 
-                    if (_curves[i].Visible)
+                    if (curves[i].Visible)
                     {
 
-                        sb.AppendFormat("<polyline style=\"fill:none;stroke:{0};stroke-width:0.5\" points=\"", Common.ToHtml(_curves[i].CurveColor));
+                        sb.AppendFormat("<polyline style=\"fill:none;stroke:{0};stroke-width:0.5\" points=\"", Common.ToHtml(curves[i].CurveColor));
 
                         foreach (Point pt in points)
                         {
@@ -628,7 +628,7 @@ namespace altaTec.Graph
                         sb.Append("\"/> ");
 
                     }
-                    sb.Append(DrawSvgPoint(_curves[i]));
+                    sb.Append(DrawSvgPoint(curves[i]));
                 }
             }
 
@@ -640,6 +640,7 @@ namespace altaTec.Graph
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat(altaTec.Properties.Resources.svghead, _width, _height);
             sb.AppendFormat(altaTec.Properties.Resources.svgDefs, _pointSizeScale).AppendLine();
+            sb.AppendLine(altaTec.Properties.Resources.svgJs);
             sb.AppendLine(DrawSVGContent());
             sb.Append("</svg>");
             return sb.ToString();
@@ -684,11 +685,11 @@ namespace altaTec.Graph
                     }
                 }
 
-                sb.Append(DrawSVGCurves());
+                sb.Append(DrawSVGCurves(_curves));
 
                 sb.Append(DrawSVGRemark());
 
-                sb.Append(DrawSVGLabel());
+                sb.Append(DrawSVGLabel(_labels));
 
                 return sb.ToString();
             }
@@ -970,7 +971,7 @@ namespace altaTec.Graph
 
         }
 
-        private string DrawSvgPoint(Curve curve)
+        internal static string DrawSvgPoint(Curve curve)
         {
             StringBuilder sb = new StringBuilder();
 
