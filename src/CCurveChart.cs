@@ -93,7 +93,7 @@ namespace altaTec.Graph
         }
 
         /// <summary>
-        /// Renders a fresh image each call, so every call runs FillData again.
+        /// Renders a fresh image each call; FillData builds the curves on the first call only.
         /// </summary>
         public byte[] GetImageBinary()
         {
@@ -236,8 +236,10 @@ namespace altaTec.Graph
         public void SetCurveStyle(int curveIndex, Color color, DataPointShape dataPointShape, string text)
         {
             // Any index of 1 or less means curve 0 and anything larger means curve 1, so only the
-            // first two curves can be styled here. It needs curves to exist already, which happens
-            // only in FillData.
+            // first two curves can be styled here. Before the first render the curves are built
+            // here from the items, so the style is kept by the render.
+            if (Curves.Count == 0)
+                FillData();
             curveIndex = curveIndex <= 1 ? 0 : 1 ;
             Curves[curveIndex].CurveColor = color;
             Curves[curveIndex].PointShape = dataPointShape;
@@ -249,8 +251,11 @@ namespace altaTec.Graph
         /// </summary>
         private void FillData()
         {
-            //设置底部坐标轴显示范围
-            this.SetBottomAxis(0, _dataList.Count + 1, 1);
+            //设置底部坐标轴显示范围，保留调用者设置的标题
+            this.SetBottomAxis(0, _dataList.Count + 1, 1, _bottomAxis.Title);
+            // The curves are built once, so a later render draws the same curves with their style.
+            if (Curves.Count > 0)
+                return;
 
             // The X position of a point is its category index plus 1; the bottom axis runs from 0
             // to Count + 1, leaving one empty slot at each end.
