@@ -251,7 +251,8 @@ namespace altaTec.Graph
         /// </summary>
         private void FillData()
         {
-            //设置底部坐标轴显示范围，保留调用者设置的标题
+            //设置底部坐标轴显示范围
+            // The overload with the title keeps the bottom title set by the caller.
             this.SetBottomAxis(0, _dataList.Count + 1, 1, _bottomAxis.Title);
             // The curves are built once, so a later render draws the same curves with their style.
             if (Curves.Count > 0)
