@@ -358,8 +358,9 @@ namespace altaTec.Graph
 
             // Number of whole steps in the range, plus one for the Value0 tick, e.g. range 200 /
             // step 25 gives 8 and then 9 ticks. A range that is not a multiple of the step leaves
-            // no tick at Value1.
-            maxScaleCount = (int)Math.Floor(Math.Abs(_value1 - _value0) / _stepValue);
+            // no tick at Value1. A small allowance keeps an exact multiple of a fractional step,
+            // such as 0.3 / 0.1 (2.9999999999999996), from losing its last step to rounding.
+            maxScaleCount = (int)Math.Floor(Math.Abs(_value1 - _value0) / _stepValue + 1e-9);
             maxScaleCount++; // value0 scale included
 
             // All three lists are cleared so repeated calls do not stack ticks from an earlier

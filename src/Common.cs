@@ -25,10 +25,11 @@ namespace altaTec.Graph
             s[1] = Math.Max(v0, v1);
             int l;
             // For a span under 1, u comes from the position of the first nonzero digit in the
-            // span's text. For 0.03 that index is 3, so u is 0.01.
+            // span's text. For 0.03 that index is 3, so u is 0.01. The text is that of a decimal,
+            // which has no exponent form, so 2E-05 reads 0.00002 and gives u 0.00001.
             if (Math.Truncate(d) == 0)
             {
-                l = Convert.ToString(d).IndexOfAny(new char[] { '1', '2', '3', '4', '5', '6', '7', '8', '9' });
+                l = Convert.ToString((decimal)d).IndexOfAny(new char[] { '1', '2', '3', '4', '5', '6', '7', '8', '9' });
                 // For a span of exactly 0 no digit is found, so l is -1 and u becomes 100; both
                 // ends are rounded to hundreds.
                 u = Math.Pow(10, -1 * (l - 1));
@@ -64,10 +65,9 @@ namespace altaTec.Graph
             int f;
             if (Math.Truncate(d) == 0)
             {
-                // Reads the decimal text of d, so a span small enough to print in exponent form
-                // (such as 1E-05) gives its first digit's index in the mantissa, not its decimal
-                // position.
-                f = Convert.ToString(d).IndexOfAny(new char[] { '1', '2', '3', '4', '5', '6', '7', '8', '9' });
+                // Reads the text of d as a decimal, which has no exponent form, so a span such as
+                // 1E-05 gives its first digit's decimal position.
+                f = Convert.ToString((decimal)d).IndexOfAny(new char[] { '1', '2', '3', '4', '5', '6', '7', '8', '9' });
                 u = Math.Pow(10, -1 * (f - 1));
             }
             else

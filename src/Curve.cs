@@ -321,9 +321,6 @@ namespace altaTec.Graph
         /// <param name="yFormat">Y的格式，对数字则为标准数字格式字符串，对日期和时间为标准DateTime格式字符串，详见附录</param>
         public void SetPointTitleFormat(PointTitleDisplayInfo displayInfo, string xFormat, string yFormat)
         {
-            // The mode is stored before validation, so if the check below throws, the new mode is
-            // kept with the old format strings.
-            _showPointTitle = displayInfo;
             switch (displayInfo)
             {
                 case PointTitleDisplayInfo.None:
@@ -356,6 +353,9 @@ namespace altaTec.Graph
                 default:
                     break;
             }
+            // The mode is stored after the check, so a refused format leaves the mode and its
+            // format strings as they were.
+            _showPointTitle = displayInfo;
         }
 
         /// <summary>

@@ -170,8 +170,13 @@ namespace altaTec.Graph
         /// </summary>
         public void Save(string imgPath, string fileName, DataPointShape shape, float penWidth)
         {
-            Bitmap bm = new Bitmap(GetImageStream(shape, penWidth));
-            bm.Save(Path.Combine(imgPath, fileName));
+            using (MemoryStream ms = GetImageStream(shape, penWidth))
+            {
+                // The stream comes back positioned at its end.
+                ms.Position = 0;
+                using (Bitmap bm = new Bitmap(ms))
+                    bm.Save(Path.Combine(imgPath, fileName));
+            }
         }
 
         /// <summary>
@@ -275,6 +280,8 @@ namespace altaTec.Graph
                     g.FillPolygon(brush, pts);
                     break;
             }
+            brush.Dispose();
+            pen.Dispose();
         }
 
         /// <summary>

@@ -30,6 +30,10 @@ namespace altaTec.Graph.Tests
             axis = LeftAxis(0, 10, 3);
             axis.ComputeScale();
             Assert.Equal(new[] { "0", "3", "6", "9" }, axis.Scales.Select(s => s.Text));
+            // An exact multiple of a fractional step keeps its tick at the end.
+            axis = LeftAxis(0, 0.3, 0.1);
+            axis.ComputeScale();
+            Assert.Equal(4, axis.ScaleCount);
 
             axis = LeftAxis(0, 9, 2.25);
             axis.ComputeScale();
@@ -73,10 +77,16 @@ namespace altaTec.Graph.Tests
             Assert.Equal(0.12, small[0], 9);
             Assert.Equal(0.15, small[1], 9);
             Assert.Equal(0.003, small[2], 9);
+            // A span whose text has an exponent (2E-05) is rounded to its own digit too.
+            double[] tiny = Common.AdjustRange(0.00001, 0.00003);
+            Assert.Equal(0.00003, tiny[1], 12);
+            Assert.Equal(0.000002, tiny[2], 12);
 
             double v0 = 47, v1 = 3;
             Assert.Equal(5, Common.AdjustRange(ref v0, ref v1));
             Assert.Equal(new[] { 0.0, 50 }, new[] { v0, v1 });
+            v0 = 0.00001; v1 = 0.00003;
+            Assert.Equal(0.000002, Common.AdjustRange(ref v0, ref v1), 12);
 
             // The enhanced form picks a 1-2-2.5-5 step for at most maxAxisNum steps and lowers the
             // minimum by one step.
