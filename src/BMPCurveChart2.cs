@@ -91,9 +91,10 @@ namespace altaTec.Graph
         {
             MemoryStream ms = new MemoryStream();
 
-            // The image loaded from the file is not disposed in this method.
+            // The image loaded from the file is released once copied, so the file is not held.
             Image orginalImg = Image.FromFile(fileName);
             Bitmap bitmap = new Bitmap(orginalImg);
+            orginalImg.Dispose();
             using (Graphics g = Graphics.FromImage(bitmap))
             {
                 DrawImage(g);
@@ -624,9 +625,10 @@ namespace altaTec.Graph
         /// <param name="originalImage">原始图片地址</param>
         public void SaveImage(string fileName, string originalImage)
         {
-            // The original image loaded from the file is never disposed here.
+            // The original image loaded from the file is released once copied.
             Image pic = System.Drawing.Image.FromFile(originalImage);
             Bitmap bitmap = new Bitmap(pic);
+            pic.Dispose();
             using (Graphics g = Graphics.FromImage(bitmap))
             {
                 DrawImage(g);

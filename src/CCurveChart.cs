@@ -106,11 +106,9 @@ namespace altaTec.Graph
             }
             try
             {
-                // GetBuffer returns the stream's whole internal array, which can be longer than
-                // the GIF itself, so the result may end with unused zero bytes.
                 System.IO.MemoryStream ms = new MemoryStream();
                 bitmap.Save(ms, System.Drawing.Imaging.ImageFormat.Gif);
-                return ms.GetBuffer();
+                return ms.ToArray();
             }
             catch (Exception e)
             {
@@ -140,6 +138,7 @@ namespace altaTec.Graph
             // The source image file stays open until the Image is disposed.
             Image image = Image.FromFile(originalImage);
             Bitmap bitmap = new Bitmap(image);
+            image.Dispose();
             using (Graphics g = Graphics.FromImage(bitmap))
             {
                 // The chart is drawn over the source picture without clearing the background

@@ -782,10 +782,11 @@ namespace altaTec.Graph
         public MemoryStream GetImageStream(string fileName)
         {
             MemoryStream ms = new MemoryStream();
-            // The loaded file image is never disposed.
+            // The loaded file image is released once copied.
             Image img = Image.FromFile(fileName);
 
             Bitmap bmp = new Bitmap(img);
+            img.Dispose();
             using (Graphics g = Graphics.FromImage(bmp))
             {
                 this.DrawImage(g);
@@ -1455,6 +1456,7 @@ namespace altaTec.Graph
         {
             Image img = Image.FromFile(originalImage);
             Bitmap bmp = new Bitmap(img);
+            img.Dispose();
             using (Graphics g = Graphics.FromImage(bmp))
             {
                 this.DrawImage(g);
@@ -1556,16 +1558,17 @@ namespace altaTec.Graph
             // uses this axis they stay inverted and the range helper decides the outcome.
             double valMax = double.MinValue;
             double valMin = double.MaxValue;
+            bool bottom = axis.Position == AxisPosition.Bottom;
             foreach (Curve curve in _curves)
             {
                 // Curves are matched by axis position, so every curve on the left (or right) axis
-                // counts toward that axis range.
-                if (curve.AxisY.Position == axis.Position)
+                // counts toward that axis range; the bottom axis takes the X values of all curves.
+                if (bottom || curve.AxisY.Position == axis.Position)
                 {
                     foreach (DataPoint pt in curve.DataPoints)
                     {
-                        valMax = Math.Max(valMax, pt.ValueY);
-                        valMin = Math.Min(valMin, pt.ValueY);
+                        valMax = Math.Max(valMax, bottom ? pt.ValueX : pt.ValueY);
+                        valMin = Math.Min(valMin, bottom ? pt.ValueX : pt.ValueY);
                     }
                 }
             }

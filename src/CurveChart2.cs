@@ -543,8 +543,7 @@ namespace altaTec.Graph
                 _rightAxis.Y0 = _coordY - _marginBottom;
                 _rightAxis.X1 = _rightAxis.X0;
                 _rightAxis.Y1 = _marginTop;
-                // Unlike the left axis, the right axis has no fallback for an empty curve set, so
-                // its range and step come straight from AdjustRange.
+                // Like the left axis, an empty right axis falls back to 0 to 10 with step 1.
                 if (!_rightAxis.Valid)
                 {
                     v1 = double.MinValue;
@@ -563,6 +562,12 @@ namespace altaTec.Graph
                         }
                     }
                     s = Common.AdjustRange(ref v0, ref v1);
+                    if (double.IsPositiveInfinity(s) || double.IsNegativeInfinity(s))
+                    {
+                        v0 = 0;
+                        v1 = 10;
+                        s = 1;
+                    }
                     _rightAxis.Value0 = v0;
                     _rightAxis.Value1 = v1;
                     _rightAxis.StepValue = s;

@@ -108,12 +108,14 @@ namespace altaTec.Graph.Tests
             Assert.Equal(0.003, chart.RightAxis.StepValue, 9);
             Assert.Equal(AxisScaleFormat.DecimalScale3, chart.RightAxis.ScaleFormat);
 
-            // A left axis with no curve falls back to 0..10, step 1.
+            // Value axes with no curve fall back to 0..10, step 1.
             BMPCurveChart2 empty = new BMPCurveChart2(300, 300);
             empty.SetBottomAxis(1, 5, 1);
             empty.SetLeftAxis(double.NaN, double.NaN, double.NaN);
+            empty.SetRightAxis(double.NaN, double.NaN, double.NaN);
             empty.GetImageBinary();
             Assert.Equal(new[] { 0.0, 10, 1 }, new[] { empty.LeftAxis.Value0, empty.LeftAxis.Value1, empty.LeftAxis.StepValue });
+            Assert.Equal(new[] { 0.0, 10, 1 }, new[] { empty.RightAxis.Value0, empty.RightAxis.Value1, empty.RightAxis.StepValue });
         }
     }
 }

@@ -150,7 +150,7 @@ namespace altaTec.Graph.Tests
         public void AxesWithoutRangeAreRangedFromTheirCurves()
         {
             CurveChart chart = new CurveChart(400, 300);
-            chart.SetBottomAxis(0, 10, 1);
+            chart.SetBottomAxis(double.NaN, double.NaN, double.NaN);
             chart.SetLeftAxis(double.NaN, double.NaN, double.NaN);
             chart.SetRightAxis("low", "high", "step");
             Curve left = chart.Curves[chart.AddCurve(AxisPosition.Left)];
@@ -162,6 +162,8 @@ namespace altaTec.Graph.Tests
             }
             chart.ComputeAxis();
 
+            // The bottom axis takes the X values 0..10: step 1, one step below the minimum.
+            Assert.Equal(new[] { -1.0, 10, 1 }, new[] { chart.BottomAxis.Value0, chart.BottomAxis.Value1, chart.BottomAxis.StepValue });
             // 0..100 in at most 16 steps: step 10, one step below the minimum.
             Assert.Equal(new[] { -10.0, 100, 10 }, new[] { chart.LeftAxis.Value0, chart.LeftAxis.Value1, chart.LeftAxis.StepValue });
             Assert.Equal(12, chart.LeftAxis.ScaleCount);
