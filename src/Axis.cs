@@ -267,7 +267,7 @@ namespace altaTec.Graph
                     break;
                 case AxisScaleFormat.ddHHmm:
                     System.Globalization.NumberFormatInfo numberFormat = new System.Globalization.NumberFormatInfo();
-                    DateTime dt = new DateTime(Convert.ToInt64(val * 10000000));
+                    DateTime dt = new DateTime(Convert.ToInt64(val * TimeSpan.TicksPerSecond));
                     retStr = dt.ToString("ddHHmm");
                     break;
                 case AxisScaleFormat.GridyyyyMMdd:

@@ -655,7 +655,7 @@ namespace altaTec.Graph
         public DataPoint(DateTime valueX, double valueY)
         {
             // Whole seconds, matching the date axis range; anything below a second is dropped.
-            this._valueX = valueX.Ticks  / 10000000;
+            this._valueX = valueX.Ticks  / TimeSpan.TicksPerSecond;
             this._valueY = valueY;
 
             _originalX = valueX;
@@ -674,7 +674,7 @@ namespace altaTec.Graph
         /// <param name="dataTimeFormat">日期格式化方式</param>
         public DataPoint(DateTime valueX, double valueY ,AxisScaleFormat dataTimeFormat)
         {
-            this._valueX = valueX.Ticks / 10000000;
+            this._valueX = valueX.Ticks / TimeSpan.TicksPerSecond;
             this._valueY = valueY;
             _id = "";
             _x = 0;

@@ -424,7 +424,7 @@ namespace altaTec.Graph
             }
             // Ticks are 100 ns units, so dividing by 10,000,000 gives whole seconds, the unit the
             // step d is in; e.g. one day is 864,000,000,000 ticks, that is 86,400 seconds.
-            SetAxis(this._bottomAxis, Convert.ToDouble(value0.Ticks / 10000000), Convert.ToDouble(value1.Ticks / 10000000), d, title);
+            SetAxis(this._bottomAxis, Convert.ToDouble(value0.Ticks / TimeSpan.TicksPerSecond), Convert.ToDouble(value1.Ticks / TimeSpan.TicksPerSecond), d, title);
             this._bottomAxis.DataType = AxisDataType.DateTime;
             this._bottomAxis.ScaleStringFormat.Alignment = StringAlignment.Center; //刻度文字靠底轴居中
             this._bottomAxis.ScaleFormat = scaleFormat;

@@ -344,8 +344,8 @@ namespace altaTec.Graph
             // points and labels use the same conversion, so their X values line up with this
             // range.
             SetAxis(_bottomAxis,
-                value0.Ticks / 10000000,
-                value1.Ticks / 10000000,
+                value0.Ticks / TimeSpan.TicksPerSecond,
+                value1.Ticks / TimeSpan.TicksPerSecond,
                 c,
                 title);
             // These three settings come after SetAxis, so they are the values the axis keeps.

@@ -259,7 +259,7 @@ namespace altaTec.Graph
             _axisX = axisX;
             _axisY = axisY;
             // Converts to whole seconds, the same unit the date axis uses for its range.
-            _valueX = valueX.Ticks / 10000000;
+            _valueX = valueX.Ticks / System.TimeSpan.TicksPerSecond;
             _valueY = valueY;
             _enableAxis = true;
         }
