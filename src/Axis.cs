@@ -266,7 +266,6 @@ namespace altaTec.Graph
                     retStr = val.ToString("0.0000");
                     break;
                 case AxisScaleFormat.ddHHmm:
-                    System.Globalization.NumberFormatInfo numberFormat = new System.Globalization.NumberFormatInfo();
                     DateTime dt = new DateTime(Convert.ToInt64(val * TimeSpan.TicksPerSecond));
                     retStr = dt.ToString("ddHHmm");
                     break;
@@ -322,8 +321,7 @@ namespace altaTec.Graph
                     // precision, e.g. step 2.25 gives fraction 0.25, digits "25", and
                     // DecimalScale2. More than four digits is capped at DecimalScale4.
                     dsString = Convert.ToString(dsValue);
-                    string tmpString = dsString.Substring(dsString.IndexOf('.') + 1);
-                    formatString = tmpString.TrimEnd('0');
+                    formatString = dsString.Substring(dsString.IndexOf('.') + 1).TrimEnd('0');
                     switch (formatString.Length)
                     {
                         case 0:

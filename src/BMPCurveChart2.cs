@@ -131,10 +131,6 @@ namespace altaTec.Graph
                 ComputeLabels();
 
 
-                Pen whiteNormalPen = new Pen(Color.Black, 1.0f);
-                Pen blackBoldPen = new Pen(Color.Black, 1.0f);
-                Font normalFont = new System.Drawing.Font("宋体", 9.0f);
-
                 // The border rectangle is one pixel smaller than the canvas. A rectangle of the
                 // full size would put its right and bottom edges outside the bitmap.
                 if (_chartBorderWidth > 0)
@@ -203,8 +199,6 @@ namespace altaTec.Graph
             StringFormat remarkTextFormat = new StringFormat();
             remarkTextFormat.LineAlignment = StringAlignment.Center;
             Label remarkLabel;
-            Pen boldBlackPen = new Pen(Color.Black, 5);
-            SolidBrush blackBrush = new SolidBrush(Color.Black);
             for (int i = 0; i < _curves.Count; i++)
             {
                 // Legend rows are stacked downward from the top margin, one row height apart. With

@@ -347,9 +347,6 @@ namespace altaTec.Graph
 
                 //绘图步骤:
                 //1、画坐标
-                Pen penAxis = new Pen(Color.Black, 1.0f);
-                Pen penScaleLine = new Pen(Color.Black, 1.0f);
-                Font font = new Font("宋体", 9.0f);
 
                 //画框
                 Rectangle rectBorder;
@@ -430,8 +427,7 @@ namespace altaTec.Graph
                 AddText(x + _bottomAxis.ScaleOffsetX, _bottomAxis.Y0 + _bottomAxis.ScaleOffsetY, _dataList[i-1].text, _bottomAxis.ScaleFont, _bottomAxis.ScaleStringFormat);
             }
 
-            int h = 0;
-            h = (int)_bottomAxis.ScaleFont.Height;
+            int h = _bottomAxis.ScaleFont.Height;
             //显示底部坐标标题
             AddText(_marginLeft + _bottomAxis.X1 * 4 / 5 + _bottomAxis.TitleOffsetX, _bottomAxis.Y0 + h + _bottomAxis.TitleOffsetY, _bottomAxis.Title, _bottomAxis.TitleFont);
         }

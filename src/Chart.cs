@@ -223,8 +223,7 @@ namespace altaTec.Graph
         {
             // Convert.ToInt32 rounds half to even, so 2.5 becomes 2 and 3.5 becomes 4. Values
             // outside the Int32 range throw OverflowException.
-            Label label = AddText(Convert.ToInt32(left), Convert.ToInt32(top), text);           
-            return label;
+            return AddText(Convert.ToInt32(left), Convert.ToInt32(top), text);
         }
 
         //添加文本
@@ -239,8 +238,7 @@ namespace altaTec.Graph
 
         public Label AddText(double left, double top, string text, Font textFont)
         {
-            Label label = AddText(Convert.ToInt32(left), Convert.ToInt32(top), text,textFont);
-            return label;
+            return AddText(Convert.ToInt32(left), Convert.ToInt32(top), text,textFont);
         }
 
         //添加文本
@@ -255,8 +253,7 @@ namespace altaTec.Graph
 
         public Label AddText(double left, double top, string text, Font textFont, StringFormat textFormat)
         {
-            Label label = AddText(Convert.ToInt32(left), Convert.ToInt32(top), text,textFont,textFormat);
-            return label;
+            return AddText(Convert.ToInt32(left), Convert.ToInt32(top), text,textFont,textFormat);
         }
 
         public Label AddText(Axis axisX, Axis axisY, double valueX,double valueY, string text)

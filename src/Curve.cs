@@ -344,8 +344,7 @@ namespace altaTec.Graph
                     // example "F2". A null yFormat throws NullReferenceException.
                     if (!yFormat.StartsWith("F", StringComparison.OrdinalIgnoreCase))
                     {
-                        Exception ex = new Exception("标准数字格式字符串错误");
-                        throw ex;
+                        throw new Exception("标准数字格式字符串错误");
                     }
                     _pointTitleFormatStringY = yFormat;
                     _pointTitleTextFormat = "Y:{0}";

@@ -835,9 +835,6 @@ namespace altaTec.Graph
                 ComputeLabels();
 
                 //画坐标
-                Pen scalePen = new Pen(Color.Black, 1f);
-                Pen blackBoldPen = new Pen(Color.Black, 1f);
-                Font scaleFont = new Font("宋体", 9);
                 if (this._chartBorderWidth > 0)
                 {
                     Rectangle rect = new Rectangle(0, 0, this._width - 1, this._height - 1);
@@ -901,8 +898,6 @@ namespace altaTec.Graph
                 StringFormat format = new StringFormat();
                 format.LineAlignment = StringAlignment.Center;
                 Label lbl;
-                Pen pen = new Pen(Color.Black, 5f);
-                SolidBrush blackBrush = new SolidBrush(Color.Black);
                 for (int i = 0; i < _curves.Count; i++)
                 {
                     if (_curves[i].DisplayRemark)
@@ -1200,7 +1195,7 @@ namespace altaTec.Graph
             format.Alignment = StringAlignment.Far;
             if (this._leftAxis.HasArrowCap)
             {
-                AdjustableArrowCap cap = new AdjustableArrowCap(_axisArrowCapWidth, (float)_axisArrowCapHeight);
+                AdjustableArrowCap cap = new AdjustableArrowCap(_axisArrowCapWidth, _axisArrowCapHeight);
                 cap.BaseInset = 0;
                 blackBoldPen.CustomEndCap = cap;
                 arrowCap = _axisArrowCapHeight * _axisArrowCapLength;

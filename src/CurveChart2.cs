@@ -425,8 +425,7 @@ namespace altaTec.Graph
         /// </summary>
         private string FormatEventHandler(string functionName)
         {
-            string d = functionName;
-            int i = d.IndexOfAny(new char[] { '(', ')' });
+            int i = functionName.IndexOfAny(new char[] { '(', ')' });
             if (i < 0)
                 return functionName;
             else
@@ -491,8 +490,6 @@ namespace altaTec.Graph
             this._bottomAxis.Y1 = this._bottomAxis.Y0;
             this._bottomAxis.ComputeScale();
             double v0, v1;
-            Curve cu;
-            DataPoint dp;
             double s;
             if (_leftAxis.Enable)
             {
@@ -511,14 +508,12 @@ namespace altaTec.Graph
                     v0 = double.MaxValue;
                     foreach (Curve c in _curves)
                     {
-                        cu = c;
-                        if (cu.AxisY.Position == AxisPosition.Left)
+                        if (c.AxisY.Position == AxisPosition.Left)
                         {
-                            foreach (DataPoint d in cu.DataPoints)
+                            foreach (DataPoint d in c.DataPoints)
                             {
-                                dp = d;
-                                v1 = Math.Max(v1, dp.ValueY);
-                                v0 = Math.Min(v0, dp.ValueY);
+                                v1 = Math.Max(v1, d.ValueY);
+                                v0 = Math.Min(v0, d.ValueY);
                             }
                         }
                     }
@@ -550,14 +545,12 @@ namespace altaTec.Graph
                     v0 = double.MaxValue;
                     foreach (Curve c in _curves)
                     {
-                        cu = c;
-                        if (cu.AxisY.Position == AxisPosition.Right)
+                        if (c.AxisY.Position == AxisPosition.Right)
                         {
-                            foreach (DataPoint d in cu.DataPoints)
+                            foreach (DataPoint d in c.DataPoints)
                             {
-                                dp = d;
-                                v1 = Math.Max(v1, dp.ValueY);
-                                v0 = Math.Min(v0, dp.ValueY);
+                                v1 = Math.Max(v1, d.ValueY);
+                                v0 = Math.Min(v0, d.ValueY);
                             }
                         }
                     }
