@@ -281,7 +281,7 @@ namespace altaTec.Graph
             Label label = new Label();
             label.Text = text;
             // The position values are mapped onto this chart's bottom, left or right axis.
-            label.SetValue(GetAxisPosition(axisX), valueX, GetAxisPosition(axisY), valueY);
+            label.SetValue(GetAxis(axisX), valueX, GetAxis(axisY), valueY);
             _labels.Add(label);
             return label;
         }
@@ -290,7 +290,7 @@ namespace altaTec.Graph
         {
             Label label = new Label();
             label.Text = text;
-            label.SetValue(GetAxisPosition(axisX), valueX, GetAxisPosition(axisY), valueY);
+            label.SetValue(GetAxis(axisX), valueX, GetAxis(axisY), valueY);
             _labels.Add(label);
             return label;
         }
@@ -299,7 +299,7 @@ namespace altaTec.Graph
         /// Maps a position to this chart's own axis instance. Any value other than Left or Right
         /// falls back to the bottom axis.
         /// </summary>
-        private Axis GetAxisPosition(AxisPosition pos)
+        private Axis GetAxis(AxisPosition pos)
         {
             Axis axis;
             switch (pos)

@@ -471,8 +471,8 @@ namespace altaTec.Graph
         {
             int c = AddCurve(axisYType);
             // The pen style index is handed straight to PencilBox.GetPen; its range is set there.
-            PencilBox bm = new PencilBox();
-            _curves[c].Pen = bm.GetPen(penStyleIndex);
+            PencilBox pens = new PencilBox();
+            _curves[c].Pen = pens.GetPen(penStyleIndex);
             return c;
         }
 
